@@ -3,7 +3,7 @@ namespace gaf.genCore
 	/// <summary>
 	/// This interface represents the genotype.
 	/// </summary>
-	public interface Genotype
+	public interface Genotype : gaf.genCore.circuit.Circuitable
 	{
 		/// <returns> the fitness of this genotype </returns>
 		double GetFitness();

@@ -31,8 +31,8 @@ namespace gaf.genCore
 		/// returns the population size </summary>
 		int GetCount();
 
-		/// <returns> true if population contains no Genotype object
-		/// with fitness > -1 </returns>
+		/// <returns> true once at least half of the genotypes share
+		/// the best fitness </returns>
 		bool IsConverged();
 	}
 }
