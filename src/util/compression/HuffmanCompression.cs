@@ -27,6 +27,11 @@ namespace gaf.genCore.util.compression
 		public void Compress(Stream argIn, Stream argOut)
 		{
 			Initialize();
+			// The number of input bytes goes ahead of the code, 8 bytes lowest first, so Decompress
+			// knows where the symbols end.
+			long count = argIn.Length - argIn.Position;
+			for (int i = 0; i < 8; i++)
+				argOut.WriteByte((byte)(count >> (8 * i)));
 			while (argIn.Position < argIn.Length)
 			{
 				// Symbols are numbered 1 to 256, so each byte is shifted up by one; Output shifts
@@ -48,9 +53,12 @@ namespace gaf.genCore.util.compression
 		public void Decompress(Stream argIn, Stream argOut)
 		{
 			Initialize();
-			// Stops only when the input is used up, so the zero padding bits of the last byte may
-			// decode as extra symbols.
-			while (argIn.Position < argIn.Length)
+			// Decodes exactly the count written ahead of the code, so the zero padding bits of the
+			// last byte are never read as symbols.
+			long count = 0;
+			for (int i = 0; i < 8; i++)
+				count |= (long)argIn.ReadByte() << (8 * i);
+			for (long s = 0; s < count; s++)
 			{
 				int c = ReceiveAndDecode(argIn);
 
