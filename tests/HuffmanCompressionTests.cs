@@ -30,6 +30,8 @@ namespace gaf.genCore.tests
         {
             yield return new object[] { new byte[0] };
             yield return new object[] { new byte[] { 200 } };
+            // A short run of one byte: the last code byte holds the codes of several symbols.
+            yield return new object[] { new byte[] { 65, 65, 65, 65 } };
             yield return new object[] { Text };
             int seed = 0;
             foreach (int length in new[] { 3, 17, 250, 1000 })
